@@ -1,0 +1,17 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Creates the menu UI once when this object wakes.
+/// </summary>
+public class MenuSceneLoader : MonoBehaviour
+{
+    public GameObject menuUI;
+    GameObject m_Go;
+
+    void Awake ()
+    {
+        if (m_Go == null)
+            m_Go = Instantiate (menuUI);
+    }
+}
