@@ -15,6 +15,7 @@ public class NavmeshController : MonoBehaviour
     {
         h_animator = GetComponent<Animator>();
         agent = GetComponent<NavMeshAgent>();
+        player = GameObject.FindWithTag("Player").transform;
 
         // Gives an idle agent an initial random destination within 10 units.
         if (agent.desiredVelocity.magnitude < 0.1f)
@@ -36,7 +37,7 @@ public class NavmeshController : MonoBehaviour
     }
     private void OnTriggerEnter(Collider other)
     {
-        // player is never assigned in the code shown, so this branch needs it set elsewhere first.
+        // player is the object tagged "Player", found in Start.
         if(other.gameObject.tag == "fightingOrgan" && GlobalConstant.isAttack)
         {
             agent.SetDestination(player.transform.position);

@@ -943,7 +943,7 @@ public class RopeThrowController : MonoBehaviour
     void SpawningDelayArea()
     {
         magicParticleEffects[2].transform.LookAt(lookAtPoint.position);
-        GameObject go = Instantiate(magicParticleEffects[2], particlesSpawnPoints[2].position, particlesSpawnPoints[0].rotation);
+        GameObject go = Instantiate(magicParticleEffects[2], particlesSpawnPoints[2].position, particlesSpawnPoints[2].rotation);
         Destroy(go, 5);
     }
 
