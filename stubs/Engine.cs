@@ -291,7 +291,7 @@ namespace UnityEngine
     {
         internal class Timer
         {
-            internal float due;
+            internal double due;
             internal MonoBehaviour owner;
             internal string name;
             internal Action run;
@@ -302,8 +302,8 @@ namespace UnityEngine
         internal static readonly List<Timer> timers = new List<Timer>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
-        /// <summary>Seconds of frames run so far.</summary>
-        public static float now { get; private set; }
+        // Seconds of frames run so far; a double, so that a sum of frames meets the delay it waits for.
+        static double now;
 
         /// <summary>
         /// One frame of dt seconds: Start for behaviours not started yet, Update for each enabled
