@@ -94,6 +94,7 @@ public static class Scenes
         hero.AddComponent<HealthController>();
         hero.AddComponent<ThirdPersonUserControl>();
         var rope = hero.AddComponent<RopeThrowController>();
+        // controllerType keeps its default, FlyWithRopeThrow: the rope mode.
         Set(rope, "lineRender", hero.AddComponent<LineRenderer>());
         Set(rope, "throwPoint", Obj("ThrowPoint", hero, new Vector3(0.3f, 1.5f, 0.3f)).transform);
         Set(rope, "wallDistaneChecker", Obj("WallChecker", hero, new Vector3(0, 1, 0)).transform);

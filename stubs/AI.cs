@@ -23,7 +23,6 @@ namespace UnityEngine.AI
     public class NavMeshAgent : Behaviour
     {
         public float speed = 3.5f;
-        public float stoppingDistance;
         public Vector3 destination { get; set; }
         /// <summary>True from SetDestination until the agent plans the path on its next frame.</summary>
         public bool pathPending { get; private set; }
@@ -41,7 +40,7 @@ namespace UnityEngine.AI
             get
             {
                 var toGo = destination - transform.position;
-                return hasPath && toGo.magnitude > stoppingDistance ? toGo.normalized * speed : Vector3.zero;
+                return hasPath && toGo.magnitude > 0.01f ? toGo.normalized * speed : Vector3.zero;
             }
         }
 
