@@ -112,6 +112,7 @@ public static class Scenes
             Set(rope, b, Obj(b, buttons).AddComponent<Button>());
         Set(rope, "Trails", new[] { Obj("RopeTrail", hero), Obj("FlyTrail", hero) });
         Set(rope, "hitParticle", Obj("HitParticle", hero, default, false));
+        // Prefabs are kept out of play: their root is never activated, while their clones are.
         var prefabs = Obj("Prefabs");
         Set(rope, "hitgameObjprefab", Obj("HitMarker", prefabs));
         var effects = new GameObject[4];
