@@ -47,8 +47,8 @@ namespace UnityEngine.AI
         void Update()
         {
             pathPending = false;
-            var toGo = destination - transform.position;
             if (!hasPath) return;
+            var toGo = destination - transform.position;
             if (toGo.magnitude <= speed * Time.deltaTime) transform.position = destination;
             else transform.position += toGo.normalized * speed * Time.deltaTime;
         }

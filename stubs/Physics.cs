@@ -14,19 +14,18 @@ namespace UnityEngine
         Vector3 Min => transform.position - size / 2;
         Vector3 Max => transform.position + size / 2;
 
-        internal bool Contains(Vector3 p) =>
-            p.x > Min.x && p.x < Max.x && p.y > Min.y && p.y < Max.y && p.z > Min.z && p.z < Max.z;
-
         // Distance along the ray to where it enters the box, or infinity. A ray that starts
         // inside leaves it without a hit.
         internal float Entry(Ray ray)
         {
-            if (Contains(ray.origin)) return float.PositiveInfinity;
-            float near = 0, far = float.PositiveInfinity;
+            Vector3 min = Min, max = Max;
             float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
-            float[] lo = { Min.x, Min.y, Min.z }, hi = { Max.x, Max.y, Max.z };
+            float[] lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z };
+            bool inside = true;
+            float near = 0, far = float.PositiveInfinity;
             for (int i = 0; i < 3; i++)
             {
+                inside &= o[i] > lo[i] && o[i] < hi[i];
                 if (Math.Abs(d[i]) < 1e-9f)
                 {
                     if (o[i] < lo[i] || o[i] > hi[i]) return float.PositiveInfinity;
@@ -36,12 +35,13 @@ namespace UnityEngine
                 near = Math.Max(near, Math.Min(a, b));
                 far = Math.Min(far, Math.Max(a, b));
             }
-            return near <= far ? near : float.PositiveInfinity;
+            return !inside && near <= far ? near : float.PositiveInfinity;
         }
 
         internal float DistanceTo(Vector3 p)
         {
-            var closest = new Vector3(Mathf.Clamp(p.x, Min.x, Max.x), Mathf.Clamp(p.y, Min.y, Max.y), Mathf.Clamp(p.z, Min.z, Max.z));
+            Vector3 min = Min, max = Max;
+            var closest = new Vector3(Mathf.Clamp(p.x, min.x, max.x), Mathf.Clamp(p.y, min.y, max.y), Mathf.Clamp(p.z, min.z, max.z));
             return Vector3.Distance(p, closest);
         }
     }
