@@ -134,7 +134,7 @@ public static class Scenes
 
         var ground = Box("Ground", new Vector3(0, -0.5f, 0), new Vector3(200, 1, 200), 0);
         var wall = Box("Wall", new Vector3(0, 5, 30), new Vector3(10, 10, 21), 23);
-        var enemy = Box("Enemy", new Vector3(0, 11, 30), new Vector3(1, 2, 1), 15);
+        var enemy = Box("Enemy", new Vector3(0, 11, 32), new Vector3(1, 2, 1), 15);
         enemy.AddComponent<StatusInGame>();
         enemy.AddComponent<Rigidbody>();
         Activate(control, controller, ground, wall, enemy, buttons, hero);

@@ -348,6 +348,11 @@ public class MainMenu : MonoBehaviour
                     mainMenu.SetActive(false);
                     storePannel.SetActive(false);
                 }
+                else if (isStunt)
+                {
+                    mainMenu.SetActive(false);
+                    storePannel.SetActive(false);
+                }
 
                 soundManager.BtnClickSound();
                 break;

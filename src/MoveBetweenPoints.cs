@@ -1,10 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves the object along local x by 0.1 units per frame, so its speed depends on frame rate.
+/// Moves the object along local x by 0.1 units per frame, so its speed depends on frame rate,
+/// and turns back at x = 4 and x = -4.
 /// </summary>
 public class MoveBetweenPoints : MonoBehaviour
 {
+    float step = 0.1f;
     // Start is called before the first frame update
     void Start()
     {
@@ -12,16 +14,15 @@ public class MoveBetweenPoints : MonoBehaviour
     }
     private void Update()
     {
-        transform.Translate(Vector2.right * 0.1f);
-        if(transform.position.x <= 4)
+        transform.Translate(Vector2.right * step);
+        if(transform.position.x >= 4)
         {
-            transform.Translate(-Vector2.right * 0.1f);
+            step = -0.1f;
         }
 
-        // An exact float compare, so this branch only runs if x lands on -4 precisely.
-        if(transform.position.x == -4)
+        if(transform.position.x <= -4)
         {
-            transform.Translate(Vector2.right * 0.1f);
+            step = 0.1f;
         }
     }
 }

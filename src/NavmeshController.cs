@@ -29,9 +29,10 @@ public class NavmeshController : MonoBehaviour
     {
         if (agent.enabled)
         {
-            if (!agent.pathPending)
+            // A new random goal within 20 units once the agent has reached the last one.
+            if (!agent.pathPending && agent.desiredVelocity.magnitude < 0.1f)
             {
-                RandomNavmeshLocation(20);
+                agent.SetDestination(RandomNavmeshLocation(20));
             }
         }
     }

@@ -478,7 +478,7 @@ public class RopeThrowController : MonoBehaviour
                 isRayDrawen = false;
             }
 
-            if (y == 0 || x == 0)
+            if (y == 0 && x == 0)
             {
                 isGetRotation = true;
                 isRayDrawen = true;
@@ -677,7 +677,9 @@ public class RopeThrowController : MonoBehaviour
 			Vector3 dir = (hittedGameobject.transform.position - GameController.Instance.camera.transform.position).normalized;
 			rb.AddForce ((-dir * 50), ForceMode.Impulse);
 
-			hittedGameobject.GetComponent<VehicleControl> ().enabled = true;
+			if (hittedGameobject.GetComponent<VehicleControl> ()) {
+				hittedGameobject.GetComponent<VehicleControl> ().enabled = true;
+			}
 			}
 			if (hittedGameobject.GetComponent<VehicleControl> ()) {
 				Invoke ("ActiveWheelCollider", 1.5f);
@@ -695,14 +697,17 @@ public class RopeThrowController : MonoBehaviour
 
 
 	/// <summary>
-	/// Brings back the wheels removed in StopPulling and forgets the target.
+	/// Brings back the wheels removed in StopPulling and forgets the target, unless a new pull has
+	/// begun.
 	/// </summary>
 	void ActiveWheelCollider()
 	{
 		foreach (WheelCollider wc in wColliders) {
 			wc.gameObject.SetActive(true);
 		}
-		hittedGameobject = null;
+		if (!isPullObject) {
+			hittedGameobject = null;
+		}
 	}
 
 	void AtOnce()

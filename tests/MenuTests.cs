@@ -69,6 +69,11 @@ public class MenuTests : SceneTest
         menu.BtnClick("BtnStore");
         menu.BtnClick("BtnStoreback");
         Assert.False(menu.mainMenu.activeSelf || menu.storePannel.activeSelf);
+
+        menu.BtnClick("BtnStuntMode");
+        menu.BtnClick("BtnStore");
+        menu.BtnClick("BtnStoreback");
+        Assert.False(menu.mainMenu.activeSelf || menu.storePannel.activeSelf);
     }
 
     [Fact]

@@ -72,6 +72,7 @@ public class RopeTests : SceneTest
         float start = Hero.position.y;
         Hold("Vertical", 1, 1);
         Assert.Equal(start + 2.8f, Hero.position.y, 1);
+        Assert.Equal(19.3f, Hero.position.z, 1);
         Assert.Equal(1, anim.GetFloat("WallForward"));
         rope.MoveUp();
         Host.Run(0.3f);
@@ -156,8 +157,17 @@ public class RopeTests : SceneTest
         Assert.True(control.enabled);
         Assert.False(wheel.gameObject.activeSelf);
         Assert.True(car.GetComponent<Rigidbody>().velocity.z < -45);
+
+        car.transform.position = new Vector3(0, 1, 40);
+        var crate = Scenes.Box("Crate", new Vector3(0, 1, 10), new Vector3(1, 2, 1), 16);
+        crate.AddComponent<Rigidbody>();
+        crate.SetActive(true);
+        Press("RayCasterBtn");
         Host.Run(1.5f);
         Assert.True(wheel.gameObject.activeSelf);
+        Host.Run(1.5f);
+        Assert.True(crate.GetComponent<Rigidbody>().velocity.z < -45);
+        Assert.Equal(2, anim.triggers.Count(t => t == "IsGrounding"));
     }
 
     [Fact]

@@ -104,16 +104,17 @@ public class ScriptTests : SceneTest
     }
 
     [Fact]
-    public void MoveBetweenPointsMovesOnlyPastFour()
+    public void MoveBetweenPointsTurnsBackAtFourAndMinusFour()
     {
-        var mover = Add<MoveBetweenPoints>("Mover", new Vector3(5, 0, 0));
+        var mover = Add<MoveBetweenPoints>("Mover", new Vector3(3.95f, 0, 0));
         mover.gameObject.SetActive(true);
         Host.Frame(Frame);
         Host.Frame(Frame);
-        Assert.Equal(5.2f, mover.transform.position.x, 4);
-        mover.transform.position = Vector3.zero;
+        Assert.Equal(3.95f, mover.transform.position.x, 4);
+        mover.transform.position = new Vector3(-3.95f, 0, 0);
         Host.Frame(Frame);
-        Assert.Equal(0, mover.transform.position.x);
+        Host.Frame(Frame);
+        Assert.Equal(-3.95f, mover.transform.position.x, 4);
     }
 
     [Fact]
@@ -130,6 +131,9 @@ public class ScriptTests : SceneTest
         Host.Frame(Frame);
         Assert.Equal(0, agent.destination.y);
         Assert.InRange(Vector3.Distance(agent.destination, new Vector3(3, 0, 3)), 0.001f, 10.01f);
+        var first = agent.destination;
+        Host.Run(3);
+        Assert.NotEqual(first, agent.destination);
 
         var organ = Scenes.Box("Fist", default, Vector3.zero, 0);
         organ.tag = "fightingOrgan";
