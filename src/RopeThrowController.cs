@@ -673,13 +673,10 @@ public class RopeThrowController : MonoBehaviour
 				foreach (WheelCollider wc in wColliders) {
 					wc.gameObject.SetActive(false);
 				}
+				hittedGameobject.GetComponent<VehicleControl> ().enabled = true;
 			}
 			Vector3 dir = (hittedGameobject.transform.position - GameController.Instance.camera.transform.position).normalized;
 			rb.AddForce ((-dir * 50), ForceMode.Impulse);
-
-			if (hittedGameobject.GetComponent<VehicleControl> ()) {
-				hittedGameobject.GetComponent<VehicleControl> ().enabled = true;
-			}
 			}
 			if (hittedGameobject.GetComponent<VehicleControl> ()) {
 				Invoke ("ActiveWheelCollider", 1.5f);
