@@ -801,8 +801,7 @@ public class RopeThrowController : MonoBehaviour
             }
             else if (hit.transform.gameObject.layer == 15 || hit.transform.gameObject.layer == 16)
             {
-				 GameObject newGameobject = Instantiate (hitgameObjprefab, hitPoint, Quaternion.identity);
-				hitPointGameobject = newGameobject;
+				hitPointGameobject = Instantiate (hitgameObjprefab, hitPoint, Quaternion.identity);
 				hitPointGameobject.transform.SetParent (hit.transform);
 				hittedGameobject = hit.transform.gameObject;
 				isPullObject = true;
