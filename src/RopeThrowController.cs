@@ -560,12 +560,12 @@ public class RopeThrowController : MonoBehaviour
 
                 if (x > 0.1f)
                 {
-                    transform.Rotate(new Vector3(0, 1, 0) * Time.deltaTime * speed * 4);
+                    transform.Rotate(Vector3.up * Time.deltaTime * speed * 4);
                     transform.Translate(Vector3.forward * Time.deltaTime * speed);
                 }
                 else if (x < -0.1f)
                 {
-                    transform.Rotate(new Vector3(0, -1, 0) * Time.deltaTime * speed * 4);
+                    transform.Rotate(Vector3.down * Time.deltaTime * speed * 4);
                     transform.Translate(Vector3.forward * Time.deltaTime * speed);
                 }
             }
@@ -642,8 +642,8 @@ public class RopeThrowController : MonoBehaviour
 	private void StopPulling()
 	{
 		
-		lineRender.SetPosition (0, new Vector3 (0,0,0));
-		lineRender.SetPosition (1, new Vector3 (0,0,0));
+		lineRender.SetPosition (0, Vector3.zero);
+		lineRender.SetPosition (1, Vector3.zero);
 
 		anim.SetTrigger ("IsGrounding");
 
@@ -822,8 +822,8 @@ public class RopeThrowController : MonoBehaviour
         isFly = false;
         isRopeThrow = false;
         isOnWall = true;
-        lineRender.SetPosition(0, new Vector3(0, 0, 0));
-        lineRender.SetPosition(1, new Vector3(0, 0, 0));
+        lineRender.SetPosition(0, Vector3.zero);
+        lineRender.SetPosition(1, Vector3.zero);
         anim.SetTrigger("IdleOnWall");
         Invoke("GetRotation", 0.5f);
     }
@@ -869,8 +869,8 @@ public class RopeThrowController : MonoBehaviour
         tempRot1.x = 0;
         transform.rotation = tempRot1;
 
-        lineRender.SetPosition(0, new Vector3(0, 0, 0));
-        lineRender.SetPosition(1, new Vector3(0, 0, 0));
+        lineRender.SetPosition(0, Vector3.zero);
+        lineRender.SetPosition(1, Vector3.zero);
     }
     public void LaserOrBallThrow()
     {
