@@ -3,13 +3,14 @@
 /// </summary>
 public static class InAppsData
 {
-    const int CoinsReward = 5;
+    // The GlobalConstant.watchVideo value of a coins reward.
+    public const int WatchVideoCoins = 5;
     public const int RewardCoins = 100;
 
     public static void RewardedAdWatched()
     {
         // Coins go into GlobalConstant.money; MainMenu.Update shows and saves them.
-        if (GlobalConstant.watchVideo == CoinsReward)
+        if (GlobalConstant.watchVideo == WatchVideoCoins)
         {
             GlobalConstant.money += RewardCoins;
         }

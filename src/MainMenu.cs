@@ -400,9 +400,9 @@ public class MainMenu : MonoBehaviour
 
     public void GetCoins()
     {
-        // 5 tags this reward as coins for whoever handles the AppLovin reward; the Unity Ads path
+        // This tags the reward as coins for whoever handles the AppLovin reward; the Unity Ads path
         // pays out through InAppsData instead.
-        GlobalConstant.watchVideo = 5;
+        GlobalConstant.watchVideo = InAppsData.WatchVideoCoins;
         ShowRewardedAd();
     }
 
